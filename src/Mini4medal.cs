@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class Mini4medal : MonoBehaviour {
+    private SpriteRenderer spr;
+    public Sprite bl;
+    public Sprite gr;
+    public Sprite purp;
+
+    void Awake () {
+        spr = GetComponent<SpriteRenderer> ();
+    }
+
+	// Use this for initialization
+	void Start () {
+        // Blue is checked first, then green, then purple. If none is set, the sprite placed in the
+        // scene stays.
+        if (GlobalCont.control.mini4blue) {
+            spr.sprite = bl;
+        } else if (GlobalCont.control.mini4green) {
+            spr.sprite = gr;
+        } else if (GlobalCont.control.mini4purple) {
+            spr.sprite = purp;
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// Camera option that sets camerastart to true. camzoom reads it in Start, so the scene begins
+/// zoomed in at a field of view of 65.
+/// </summary>
+public class close_cam : MonoBehaviour {
+
+    public AudioSource cl;
+
+    SpriteRenderer spr;
+    bool selected;
+
+
+    // Use this for initialization
+    void Start ()
+    {
+        spr = GetComponent<SpriteRenderer>();
+        selected = false;
+    }
+
+    void OnTriggerStay()
+    {
+        selected = true;
+    }
+
+    void OnTriggerExit()
+    {
+        selected = false;
+    }
+
+
+
+    void OnMouseDown()
+    {
+        cl.Play();
+        GlobalCont.control.camerastart = true;
+    }
+
+
+
+    void Update()
+    {
+
+
+        if (GlobalCont.control.camerastart == true)
+        {
+            spr.color = Color.red;
+        }
+        else
+        {
+            spr.color = Color.black;
+        }
+
+
+        if (selected == true)
+        {
+            if (Input.GetButtonDown("select") || Input.GetKeyDown(KeyCode.Return))
+            {
+                cl.Play();
+                GlobalCont.control.camerastart = true;
+            }
+        }
+
+    }
+}

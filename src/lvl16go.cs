@@ -1,0 +1,361 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Results panel for the level that finishes through GlobalCont.control.lvl18* fields. Medal
+/// targets are 35 s and 55 s.
+/// </summary>
+public class lvl16go : MonoBehaviour
+{
+    public AudioSource ending;
+    public Texture tex;
+    public Texture tex2;
+    public Texture tex3;
+
+    public Texture unpause;
+    public Texture menusymbol;
+    public Texture restartsymbol;
+    public Texture selectTex;
+
+    public Font f;
+
+    bool lvlend;
+    bool show;
+    bool menu;
+    bool resume;
+    bool restart;
+
+    bool neutral;
+    bool CanGo;
+
+    /// <summary>
+    /// The panel and the sound wait 2 seconds after the goal is reached. Setting lvlend then starts
+    /// drawing, navigation and saving.
+    /// </summary>
+    IEnumerator ShowScore()
+    {
+        yield return new WaitForSeconds(2);
+
+        ending.Play();
+        lvlend = true;
+
+    }
+
+    void Start()
+    {
+        show = false;
+
+        resume = false;
+        menu = false;
+        restart = false;
+
+        // Nothing is highlighted at first, so Enter does nothing until a down input picks the top
+        // option.
+        neutral = true;
+
+        CanGo = true;
+
+        lvlend = false;
+    }
+
+    void OnTriggerEnter(Collider col)
+    { 
+        // Each entry by "Player1" starts another coroutine and plays the ending sound again.
+        if(col.gameObject.tag == "Player1")
+        {
+            GlobalCont.control.lvl18finish = true;
+            StartCoroutine(ShowScore());
+        }
+    }
+
+    void OnGUI()
+    {
+        // All rects below are laid out in a vW by vH virtual space, which this matrix scales to
+        // the screen.
+        GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / GlobalCont.control.vW, Screen.height / GlobalCont.control.vH, 1.0f));
+        // A lower depth draws in front of other OnGUI scripts.
+        GUI.depth = -2000;
+
+        GUI.skin.font = f;
+        if (MenuGoTo.Pause == true)
+        {
+            GUI.DrawTexture(new Rect(675, 150, 100, 100), tex, ScaleMode.ScaleToFit, true, 0);
+            GUI.Label(new Rect(825, 175, 300, 100), "00:35:00");
+
+            GUI.DrawTexture(new Rect(675, 350, 100, 100), tex2, ScaleMode.ScaleToFit, true, 0);
+            GUI.Label(new Rect(825, 375, 300, 100), "00:55:00");
+
+            GUI.DrawTexture(new Rect(675, 550, 100, 100), tex3, ScaleMode.ScaleToFit, true, 0);
+            GUI.Label(new Rect(825, 575, 300, 100), "__:__:__");
+
+            GUI.Label(new Rect(1245, 600, 500, 500), GlobalCont.control.lvl18time);
+            // The three medal images share one rect, and a later draw covers an earlier one, so
+            // blue would win if several flags were set.
+            if (GlobalCont.control.lvl18purple == true)
+            {
+                GUI.DrawTexture(new Rect(1200, 250, 300, 300), tex3, ScaleMode.ScaleToFit, true, 0);
+            }
+            if (GlobalCont.control.lvl18green == true)
+            {
+                GUI.DrawTexture(new Rect(1200, 250, 300, 300), tex2, ScaleMode.ScaleToFit, true, 0);
+            }
+
+            if (GlobalCont.control.lvl18blue == true)
+            {
+                GUI.DrawTexture(new Rect(1200, 250, 300, 300), tex, ScaleMode.ScaleToFit, true, 0);
+            }
+
+        }
+
+
+
+        if (lvlend == true)
+        {
+            // Three stacked boxes make the translucent background darker.
+            GUI.Box(new Rect(125, 130, 425, GlobalCont.control.vH), string.Empty);
+            GUI.Box(new Rect(125, 130, 425, GlobalCont.control.vH), string.Empty);
+            GUI.Box(new Rect(125, 130, 425, GlobalCont.control.vH), string.Empty);
+
+            GUI.Box(new Rect(650, 0, 450, GlobalCont.control.vH), string.Empty);
+            GUI.Box(new Rect(650, 0, 450, GlobalCont.control.vH), string.Empty);
+            GUI.Box(new Rect(650, 0, 450, GlobalCont.control.vH), string.Empty);
+
+            GUI.Box(new Rect(1150, 200, 400, 500), string.Empty);
+            GUI.Box(new Rect(1150, 200, 400, 500), string.Empty);
+            GUI.Box(new Rect(1150, 200, 400, 500), string.Empty);
+
+            GUI.DrawTexture(new Rect(675, 150, 100, 100), tex, ScaleMode.ScaleToFit, true, 0);
+            GUI.Label(new Rect(825, 175, 300, 100), "00:35:00");
+
+            GUI.DrawTexture(new Rect(675, 350, 100, 100), tex2, ScaleMode.ScaleToFit, true, 0);
+            GUI.Label(new Rect(825, 375, 300, 100), "00:55:00");
+
+            GUI.DrawTexture(new Rect(675, 550, 100, 100), tex3, ScaleMode.ScaleToFit, true, 0);
+            GUI.Label(new Rect(825, 575, 300, 100), "__:__:__");
+
+            GUI.Label(new Rect(1245, 625, 500, 100), GlobalCont.control.lvl18time);
+
+            GUI.DrawTexture(new Rect(1150, 600, 400, 100), selectTex, ScaleMode.ScaleToFit, true, 0);
+
+            // This tint covers the icons and the invisible buttons. It is reset to white before
+            // the medal is drawn.
+            GUI.color = new Color(0, 0.6f, 1, 1f);
+            GUI.DrawTexture(new Rect(262, 150, 150, 150), unpause, ScaleMode.ScaleToFit, true, 0);
+
+            GUI.DrawTexture(new Rect(262, 350, 150, 150), menusymbol, ScaleMode.ScaleToFit, true, 0);
+
+            GUI.DrawTexture(new Rect(262, 550, 150, 150), restartsymbol, ScaleMode.ScaleToFit, true, 0);
+
+            // Buttons with empty labels make the icon areas clickable with the mouse.
+            if (GUI.Button(new Rect(165, 150, 350, 150), string.Empty))
+            {
+                SceneManager.LoadSceneAsync("lvl16");
+            }
+
+            if (GUI.Button(new Rect(165, 350, 350, 150), string.Empty))
+            {
+                SceneManager.LoadSceneAsync("playmenu");
+            }
+
+            if (GUI.Button(new Rect(165, 550, 350, 150), string.Empty))
+            {
+                SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
+            }
+            GUI.color = Color.white;
+
+            if (GlobalCont.control.lvl18purple == true)
+            {
+                GUI.DrawTexture(new Rect(1200, 250, 300, 300), tex3, ScaleMode.ScaleToFit, true, 0);
+            }
+            if (GlobalCont.control.lvl18green == true)
+            {
+                GUI.DrawTexture(new Rect(1200, 250, 300, 300), tex2, ScaleMode.ScaleToFit, true, 0);
+            }
+
+            if (GlobalCont.control.lvl18blue == true)
+            {
+                GUI.DrawTexture(new Rect(1200, 250, 300, 300), tex, ScaleMode.ScaleToFit, true, 0);
+            }
+
+            // The highlight shows only after stick or arrow input, and on one option at most.
+            if (show == true)
+            {
+                if (resume == true)
+                {
+                    GUI.DrawTexture(new Rect(165, 145, 350, 165), selectTex, ScaleMode.ScaleToFit, true, 0);
+                }
+                else if (menu == true)
+                {
+                    GUI.DrawTexture(new Rect(165, 345, 350, 165), selectTex, ScaleMode.ScaleToFit, true, 0);
+                }
+                else if (restart == true)
+                {
+                    GUI.DrawTexture(new Rect(165, 545, 350, 165), selectTex, ScaleMode.ScaleToFit, true, 0);
+                }
+
+            }
+        }
+
+    }
+
+
+    void Update()
+    {
+        float rsx = Input.GetAxis("LeftJoyX");
+        float rsy = Input.GetAxis("LeftJoyY");
+
+        float mx = Input.GetAxis("Mouse X");
+        float my = Input.GetAxis("Mouse Y");
+
+
+        if (lvlend == true)
+        {
+            // Any mouse movement clears the keyboard or gamepad selection back to neutral, so
+            // select does nothing until an option is picked again.
+            if (mx < 0 || my < 0 || mx > 0 || my > 0)
+            {
+                show = false;
+                neutral = true;
+                resume = false;
+                menu = false;
+                restart = false;
+            }
+            else
+            {
+                if (rsx < 0 || rsy < 0 || rsx > 0 || rsy > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                {
+                    show = true;
+                }
+
+                // CanGo limits the stick to one step per push. It is restored only when LeftJoyY
+                // is exactly 0, and it stops down and up both acting in one frame.
+                if (CanGo == true)
+                {
+                    // Down cycles neutral, resume, menu, restart, then resume.
+                    if (rsy < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+                    {
+                        if (neutral == true)
+                        {
+                            resume = true;
+                            neutral = false;
+                            CanGo = false;
+                        }
+                        else if (resume == true)
+                        {
+                            menu = true;
+                            resume = false;
+                            CanGo = false;
+                        }
+                        else if (menu == true)
+                        {
+                            restart = true;
+                            menu = false;
+                            CanGo = false;
+                        }
+                        else if (restart == true)
+                        {
+                            resume = true;
+                            restart = false;
+                            CanGo = false;
+                        }
+                    }
+                }
+
+                if (CanGo == true)
+                {
+                    // Up does nothing from neutral. It cycles resume, restart, menu.
+                    if (rsy > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+                    {
+                        if (resume == true)
+                        {
+                            restart = true;
+                            resume = false;
+                            CanGo = false;
+                        }
+                        else if (restart == true)
+                        {
+                            menu = true;
+                            restart = false;
+                            CanGo = false;
+                        }
+                        else if (menu == true)
+                        {
+                            resume = true;
+                            menu = false;
+                            CanGo = false;
+                        }
+                    }
+                }
+
+                if (rsy == 0)
+                {
+                    CanGo = true;
+                }
+            }
+
+            // This is checked every frame while the panel is up. Only a lower time replaces the
+            // saved best and its string.
+            if (Timer.timer < GlobalCont.control.lvl18best)
+            {
+                GlobalCont.control.lvl18best = Timer.timer;
+                GlobalCont.control.lvl18time = Timer.niceTime;
+
+
+            }
+                
+            // The 0.009 s slack matches the labels. For example, 35.005 s shows as "00:35:00" and
+            // earns blue, while 35.01 s earns green. A better saved medal is never replaced by a
+            // worse one.
+            if (Timer.timer > 55.009f)
+            {
+                if (GlobalCont.control.lvl18green == false && GlobalCont.control.lvl18blue == false)
+                {
+                    GlobalCont.control.lvl18purple = true;
+                }
+            }
+            else if (Timer.timer <= 55.009f && Timer.timer > 35.009f)
+            {
+                if (GlobalCont.control.lvl18green == false && GlobalCont.control.lvl18blue == false)
+                {
+
+                    GlobalCont.control.lvl18green = true;
+                    GlobalCont.control.lvl18purple = false;
+                }
+            }
+            else if (Timer.timer <= 35.009f)
+            {
+                GlobalCont.control.lvl18blue = true;
+                GlobalCont.control.lvl18green = false;
+                GlobalCont.control.lvl18purple = false;
+            }
+        }
+
+    }
+
+    /// <summary>
+    /// The options only become true after lvlend, so select or Return does nothing before the panel
+    /// is shown.
+    /// </summary>
+    void LateUpdate()
+    {
+        if (Input.GetButtonDown("select") || Input.GetKeyDown(KeyCode.Return))
+        {
+            if (resume == true)
+            {
+                SceneManager.LoadSceneAsync("lvl16");
+            }
+            else if (menu == true)
+            {
+                SceneManager.LoadSceneAsync("playmenu");
+            }
+            else if (restart == true)
+            {
+                // Restart reloads the current scene by build index, synchronously.
+                SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
+            }
+        }
+
+    }
+
+}

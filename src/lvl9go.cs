@@ -1,0 +1,317 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Finish-line trigger for the results screen. Touching it starts a delay, then shows the results
+/// panel. While the panel is up, the best time and medal are stored every frame.
+/// </summary>
+public class lvl9go : MonoBehaviour
+{	
+	public AudioSource ending;
+	public Texture tex;
+	public Texture tex2;
+	public Texture tex3;
+	public Texture unpause;
+	public Texture menusymbol;
+	public Texture restartsymbol;
+	public Texture selectTex;
+	public Font f;
+	bool lvlend;
+	bool show;
+	bool menu;
+	bool resume;
+	bool restart;	
+	bool neutral;
+	bool CanGo;
+
+	/// <summary>
+	/// The 2 s wait runs before the sound plays and lvlend is set. Drawing, navigation and saving
+	/// all wait on lvlend.
+	/// </summary>
+	IEnumerator ShowScore()
+	{
+		yield return new WaitForSeconds (2f);
+		ending.Play ();
+		lvlend = true;
+	}
+
+	void Start ()
+	{
+		show = false;
+		resume = false;
+		menu = false;
+		restart = false;
+		neutral = true;
+		CanGo = true;
+		lvlend = false;
+	}
+
+	void OnTriggerEnter (Collider col)
+	{
+		// Only an object tagged "Player1" ends the level. Any other collider is ignored.
+		if (col.gameObject.tag == "Player1") 
+		{
+			GlobalCont.control.lvl11finish = true;
+			StartCoroutine (ShowScore ());
+		}
+	}
+
+	void OnGUI ()
+	{
+		// The layout is written for a virtual vW x vH screen and stretched to the real one, so all
+		// rects below are in virtual units.
+		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 
+			(Screen.width / GlobalCont.control.vW, Screen.height / GlobalCont.control.vH, 1));
+		// A lower depth draws this GUI over other OnGUI scripts.
+		GUI.depth = -2000;
+		GUI.skin.font = f;
+
+		if (MenuGoTo.Pause) 
+		{
+			GUI.DrawTexture (new Rect (675f, 150f, 100f, 100f), tex, ScaleMode.ScaleToFit, true, 0F);
+			GUI.Label (new Rect (825f, 175f, 300f, 100f), "01:15:00");
+
+			GUI.DrawTexture (new Rect (675f, 350f, 100f, 100f), tex2, ScaleMode.ScaleToFit, true, 0F);
+			GUI.Label (new Rect (825f, 375f, 300f, 100f), "01:45:00");
+
+			GUI.DrawTexture (new Rect (675f, 550f, 100f, 100f), tex3, ScaleMode.ScaleToFit, true, 0F);
+			GUI.Label (new Rect (825f, 575f, 300f, 100f), "__:__:__");
+
+			GUI.Label (new Rect (1245f, 600f, 500f, 500f), GlobalCont.control.lvl11time);
+
+			// All three medals share one rect, so whichever is drawn last shows on top.
+			if (GlobalCont.control.lvl11purple == true) 
+			GUI.DrawTexture (new Rect (1200f, 250f, 300f, 300f), tex3, ScaleMode.ScaleToFit, true, 0F);
+
+			if (GlobalCont.control.lvl11green == true) 
+			GUI.DrawTexture (new Rect (1200f, 250f, 300f, 300f), tex2, ScaleMode.ScaleToFit, true, 0F);
+
+			if (GlobalCont.control.lvl11blue == true) 
+			GUI.DrawTexture (new Rect (1200f, 250f, 300f, 300f), tex, ScaleMode.ScaleToFit, true, 0F);	
+		}
+
+		if (lvlend) {
+			
+			GUI.Box (new Rect (125, 130, 425, GlobalCont.control.vH), string.Empty);
+			GUI.Box (new Rect (125, 130, 425, GlobalCont.control.vH), string.Empty);
+			GUI.Box (new Rect (125, 130, 425, GlobalCont.control.vH), string.Empty);
+			GUI.Box (new Rect (650, 0, 450, GlobalCont.control.vH), string.Empty);
+			GUI.Box (new Rect (650, 0, 450, GlobalCont.control.vH), string.Empty);
+			GUI.Box (new Rect (650, 0, 450, GlobalCont.control.vH), string.Empty);
+			GUI.Box (new Rect (1150, 200, 400, 500), string.Empty);
+			GUI.Box (new Rect (1150, 200, 400, 500), string.Empty);
+			GUI.Box (new Rect (1150, 200, 400, 500), string.Empty);
+
+			GUI.DrawTexture (new Rect (675f, 150f, 100f, 100f), tex, ScaleMode.ScaleToFit, true, 0F);
+			GUI.Label (new Rect (825f, 175f, 300f, 100f), "01:15:00");
+
+			GUI.DrawTexture (new Rect (675f, 350f, 100f, 100f), tex2, ScaleMode.ScaleToFit, true, 0F);
+			GUI.Label (new Rect (825f, 375f, 300f, 100f), "01:45:00");
+
+			GUI.DrawTexture (new Rect (675f, 550f, 100f, 100f), tex3, ScaleMode.ScaleToFit, true, 0F);
+			GUI.Label (new Rect (825f, 575f, 300f, 100f), "__:__:__");
+			GUI.Label (new Rect (1245f, 625f, 500f, 100f), GlobalCont.control.lvl11time);
+			GUI.DrawTexture (new Rect (1150f, 600f, 400f, 100f), selectTex, ScaleMode.ScaleToFit, true, 0F);
+				
+			// This tint colours the three icons and buttons. It is reset to white before the
+			// medals.
+			GUI.color = new Color (0f, 0.6f, 1f, 1f);
+			GUI.DrawTexture (new Rect (262f, 150f, 150f, 150f), unpause, ScaleMode.ScaleToFit, true, 0F);
+			GUI.DrawTexture (new Rect (262f, 350f, 150f, 150f), menusymbol, ScaleMode.ScaleToFit, true, 0F);
+			GUI.DrawTexture (new Rect (262f, 550f, 150f, 150f), restartsymbol, ScaleMode.ScaleToFit, true, 0F);
+
+			// The buttons have no label and sit over the icons, so a mouse click works without the
+			// stick selection.
+			if (GUI.Button (new Rect (165, 150, 350, 150), string.Empty)) 
+			{
+				SceneManager.LoadSceneAsync ("lvl9");
+			}
+
+			if (GUI.Button (new Rect (165, 350, 350, 150), string.Empty)) 
+			{
+				SceneManager.LoadSceneAsync ("playmenu");
+			}
+
+			if (GUI.Button (new Rect (165, 550, 350, 150), string.Empty)) 
+			{
+				SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex);
+			}
+
+			GUI.color = Color.white;
+
+			if (GlobalCont.control.lvl11purple == true) 
+			GUI.DrawTexture (new Rect (1200f, 250f, 300f, 300f), tex3, ScaleMode.ScaleToFit, true, 0F);
+			if (GlobalCont.control.lvl11green == true) 
+			GUI.DrawTexture (new Rect (1200f, 250f, 300f, 300f), tex2, ScaleMode.ScaleToFit, true, 0F);
+			if (GlobalCont.control.lvl11blue == true) 
+			GUI.DrawTexture (new Rect (1200f, 250f, 300f, 300f), tex, ScaleMode.ScaleToFit, true, 0F);
+
+			if (show == true) 
+			{	
+				if (resume == true) 
+				{
+					GUI.DrawTexture (new Rect (165f, 145f, 350f, 165f), selectTex, ScaleMode.ScaleToFit, true, 0F);
+				}
+
+				else if (menu == true) 
+				{
+					GUI.DrawTexture (new Rect (165f, 345f, 350f, 165f), selectTex, ScaleMode.ScaleToFit, true, 0F);
+				}
+
+				else if (restart == true) 
+				{
+					GUI.DrawTexture (new Rect (165f, 545f, 350f, 165f), selectTex, ScaleMode.ScaleToFit, true, 0F);
+				}
+			}
+		}
+	}
+
+	void Update ()
+	{
+		float MoveH = Input.GetAxis ("LeftJoyX");
+		float MoveV = Input.GetAxis ("LeftJoyY");	
+		float hMove = Input.GetAxis ("Mouse X");
+		float vMove = Input.GetAxis ("Mouse Y");
+
+		if (lvlend) 
+		{
+			// Any mouse motion clears the stick selection back to neutral, so mouse and stick
+			// never both hold a choice.
+			if (hMove < 0 || vMove < 0 || hMove > 0 || vMove > 0) 
+			{
+				show = false;
+				neutral = true;
+				resume = false;
+				menu = false;
+				restart = false;
+			}
+			else 
+			{
+				if (MoveH < 0 || MoveV < 0 || MoveH > 0 || MoveV > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) 
+				{
+					show = true;
+				}
+
+				// Down cycles neutral → resume → menu → restart → resume. Setting CanGo false here
+				// also keeps the up branch from running in the same frame.
+				if (CanGo == true) 
+				{
+					if (MoveV < 0 || Input.GetKeyDown (KeyCode.DownArrow)) 
+					{
+						if (neutral == true) 
+						{
+							resume = true;
+							neutral = false;
+							CanGo = false;
+						}
+
+						else if (resume == true) 
+						{
+							menu = true;
+							resume = false;
+							CanGo = false;
+						}
+
+						else if (menu == true) 
+						{
+							restart = true;
+							menu = false;
+							CanGo = false;
+						}
+
+						else if (restart == true) 
+						{
+							resume = true;
+							restart = false;
+							CanGo = false;
+						}
+					}
+				}	
+
+
+				// Up cycles resume → restart → menu → resume. From neutral, up does nothing.
+				if (CanGo == true) 
+				{
+					if (MoveV > 0 || Input.GetKeyDown (KeyCode.UpArrow)) 
+					{
+						if (resume == true) 
+						{
+							restart = true;
+							resume = false;
+							CanGo = false;
+						}
+
+						else if (restart == true) 
+						{
+							menu = true;
+							restart = false;
+							CanGo = false;
+						}
+
+						else if (menu == true) 
+						{
+							resume = true;
+							menu = false;
+							CanGo = false;
+						}
+					}
+				}
+
+				// The stick rearms only when exactly centred, giving one step per push. Arrow keys
+				// leave MoveV at 0 and rearm at once.
+				if (MoveV == 0f) 
+				{
+					CanGo = true;
+				}
+			}
+
+			 //unlocking
+			if (Timer.timer < GlobalCont.control.lvl11best) 
+			{
+				GlobalCont.control.lvl11best = Timer.timer;
+				GlobalCont.control.lvl11time = Timer.niceTime;
+			}
+
+			// The thresholds match the labels: 105 s is 01:45 and 75 s is 01:15, each with a small
+			// margin. Medals never downgrade, so a 110 s run keeps an earlier green.
+			if (Timer.timer > 105.009f) 
+			{
+				if ((GlobalCont.control.lvl11green == false)&&(GlobalCont.control.lvl11blue == false)) 
+					GlobalCont.control.lvl11purple = true;
+			}
+
+			else if ((Timer.timer <= 105.009f)&&(Timer.timer > 75.009f)) 
+			{
+				if ((GlobalCont.control.lvl11green == false)&&(GlobalCont.control.lvl11blue == false)) 
+				{
+					GlobalCont.control.lvl11green = true;
+					GlobalCont.control.lvl11purple = false;
+				}
+			}
+
+			else if (Timer.timer <= 75.009f) 
+			{
+				GlobalCont.control.lvl11blue = true;
+				GlobalCont.control.lvl11green = false;
+				GlobalCont.control.lvl11purple = false;
+			}
+		}
+	}
+
+	void LateUpdate ()
+	{
+		// Confirm only acts on a stick or key selection. Those flags are set only while lvlend.
+		if (Input.GetButtonDown ("select") || Input.GetKeyDown (KeyCode.Return)) 
+		{
+			if (resume == true) 
+				SceneManager.LoadSceneAsync ("lvl9");
+
+			else if (menu == true) 
+				SceneManager.LoadSceneAsync ("playmenu");
+
+			else if (restart == true) 
+				SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex);
+		}
+	}
+}
