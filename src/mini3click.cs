@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using DG.Tweening;
 
 /// <summary>
 /// Mini-game button: touch or hover enlarges and selects it; a click, or select/Return while

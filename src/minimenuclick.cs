@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using DG.Tweening;
 
 /// <summary>
 /// Mini-game submenu button: ignores clicks and keys until GlobalCont.control.Mini1Unlock is seen
