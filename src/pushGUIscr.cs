@@ -18,7 +18,7 @@ public class pushGUIscr : MonoBehaviour {
     }
     void Start()
     {
-        Fade();
+        StartCoroutine(Fade());
         // The object is removed 0.2 seconds after start.
         Destroy(self, .2f);
     }

@@ -1,4 +1,4 @@
-// A stand-in for the Unity engine: immediate-mode GUI. Nothing is drawn; labels are kept for the host to read, and a
+// A stand-in for the Unity engine: immediate-mode GUI. Nothing is drawn; labels and textures are kept for the host to read, and a
 // button answers the host's click at a point that lies in its rect once mapped through the inverse of GUI.matrix.
 namespace UnityEngine
 {
@@ -31,10 +31,12 @@ namespace UnityEngine
 
         public static void DrawTexture(Rect position, Texture image)
         {
+            Host.drawn.Add(image);
         }
 
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect = 0f)
         {
+            Host.drawn.Add(image);
         }
 
         public static void Label(Rect position, string text)
