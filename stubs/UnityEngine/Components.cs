@@ -31,7 +31,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material material;
         public string sortingLayerName = "Default";
     }

@@ -206,7 +206,7 @@ public class PlayMenuTests : GameTest
         Sprite Shown(bool b, bool g, bool p)
         {
             SceneManager.LoadScene("playmenu");
-            GlobalCont profile = GlobalCont.control ?? Profile();
+            GlobalCont profile = GlobalCont.control != null ? GlobalCont.control : Profile();
             typeof(GlobalCont).GetField(stage + "blue").SetValue(profile, b);
             typeof(GlobalCont).GetField(stage + "green").SetValue(profile, g);
             typeof(GlobalCont).GetField(stage + "purple").SetValue(profile, p);
