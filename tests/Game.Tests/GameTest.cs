@@ -36,10 +36,9 @@ public abstract class GameTest : IDisposable
     protected static T Make<T>(string name = null) where T : Component => new GameObject(name ?? typeof(T).Name).AddComponent<T>();
 
     /// <summary>An audio source with a clip of one second, so that Play shows in isPlaying.</summary>
-    protected static AudioSource Sound() => Sound(Make<AudioSource>("sound"));
-
-    protected static AudioSource Sound(AudioSource source)
+    protected static AudioSource Sound()
     {
+        AudioSource source = Make<AudioSource>("sound");
         source.clip = AudioClip.Create("clip", 44100, 1, 44100, false);
         return source;
     }
