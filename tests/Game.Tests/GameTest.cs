@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -34,6 +35,15 @@ public abstract class GameTest : IDisposable
     protected static GlobalCont Profile() => Make<GlobalCont>("GlobalCont");
 
     protected static T Make<T>(string name = null) where T : Component => new GameObject(name ?? typeof(T).Name).AddComponent<T>();
+
+    /// <summary>Still in scene from after the given seconds, and in scene to a tenth of a second later.</summary>
+    protected static void AssertLoads(string from, float seconds, string to)
+    {
+        Host.Run(seconds);
+        Assert.Equal(from, SceneManager.GetActiveScene().name);
+        Host.Run(0.1f);
+        Assert.Equal(to, SceneManager.GetActiveScene().name);
+    }
 
     /// <summary>An audio source with a clip of one second, so that Play shows in isPlaying.</summary>
     protected static AudioSource Sound()

@@ -133,10 +133,7 @@ public class PlayMenuTests : GameTest
     {
         Assert.True(Field<AudioSource>(button, "ding").isPlaying);
         Assert.True(Field<Camera>(button, "cam").GetComponent<Animation>().IsPlaying("menubackoption"));
-        Host.Run(1.9f);
-        Assert.Equal("playmenu", SceneManager.GetActiveScene().name);
-        Host.Run(0.1f);
-        Assert.Equal(scene, SceneManager.GetActiveScene().name);
+        AssertLoads("playmenu", 1.9f, scene);
     }
 
     [Theory]
@@ -243,9 +240,6 @@ public class PlayMenuTests : GameTest
         Assert.Equal("lvl1", SceneManager.GetActiveScene().name);
 
         exit.SendMessage("OnTriggerEnter", player);
-        Host.Run(1.9f);
-        Assert.Equal("lvl1", SceneManager.GetActiveScene().name);
-        Host.Run(0.1f);
-        Assert.Equal(scene, SceneManager.GetActiveScene().name);
+        AssertLoads("lvl1", 1.9f, scene);
     }
 }

@@ -20,10 +20,7 @@ public class StartTests : GameTest
         Assert.False(start.fade);
         Host.Run(0.2f);
         Assert.True(start.fade);
-        Host.Run(2.8f);
-        Assert.Equal("logo", SceneManager.GetActiveScene().name);
-        Host.Run(0.2f);
-        Assert.Equal("mainmenu", SceneManager.GetActiveScene().name);
+        AssertLoads("logo", 2.8f, "mainmenu");
         Assert.True(logo == null);
     }
 }

@@ -47,10 +47,7 @@ public class TitleTests : GameTest
         Assert.False(start.fade);
         Host.Run(0.2f);
         Assert.True(start.fade);
-        Host.Run(2.8f);
-        Assert.Equal("quote", SceneManager.GetActiveScene().name);
-        Host.Run(0.2f);
-        Assert.Equal("mainmenu", SceneManager.GetActiveScene().name);
+        AssertLoads("quote", 2.8f, "mainmenu");
     }
 
     [Fact]
@@ -109,10 +106,7 @@ public class TitleTests : GameTest
         Assert.True(start.ding.isPlaying);
         Host.Frame(Frame);
         Assert.True(cam.IsPlaying("menuend"));
-        Host.Run(1.9f);
-        Assert.Equal("mainmenu", SceneManager.GetActiveScene().name);
-        Host.Run(0.1f);
-        Assert.Equal("playmenu", SceneManager.GetActiveScene().name);
+        AssertLoads("mainmenu", 1.9f, "playmenu");
     }
 
     [Fact]
