@@ -135,7 +135,7 @@ public class ExitGame : MonoBehaviour
 			transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
         }
 
-		if (selected)
+		if (selected && isPause == false)
 		{
 			if (Input.GetButtonDown("select") || Input.GetKeyDown(KeyCode.Return))
 			{

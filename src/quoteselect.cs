@@ -32,7 +32,7 @@ public class quoteselect : MonoBehaviour {
         quotes[7] = quote7;
         quoteSpawn = Random.Range(0, quotes.Length);
         // The int range excludes 8, so any index 0..7 can be spawned at spawnLocation.
-        Instantiate(quotes[Random.Range(0, quotes.Length)], spawnLocation.position, spawnLocation.rotation);
+        Instantiate(quotes[quoteSpawn], spawnLocation.position, spawnLocation.rotation);
 
 	}
 	

@@ -160,8 +160,8 @@ public class TitleTests : GameTest
         Assert.Equal("traininglvl", SceneManager.GetActiveScene().name);
     }
 
-    /// <summary>The quit entry opened by select while the selector stands on it, then left.</summary>
-    static ExitGame OpenQuitDialog()
+    /// <summary>The quit entry opened by select while the selector stands on it, then left unless it stays.</summary>
+    static ExitGame OpenQuitDialog(bool selectorStays = false)
     {
         Profile();
         GameObject selector = new GameObject("selector");
@@ -173,7 +173,10 @@ public class TitleTests : GameTest
         Assert.True(ExitGame.isPause);
         Host.Frame(Frame);
         Assert.Equal(0f, Time.timeScale);
-        selector.transform.position = Vector3.zero;
+        if (!selectorStays)
+        {
+            selector.transform.position = Vector3.zero;
+        }
         return exit;
     }
 
@@ -183,10 +186,12 @@ public class TitleTests : GameTest
         Host.Frame(Frame);
     }
 
-    [Fact]
-    public void QuitDialogQuitsOnSelectWithQuitHighlighted()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void QuitDialogQuitsOnSelectWithQuitHighlighted(bool selectorStays)
     {
-        OpenQuitDialog();
+        OpenQuitDialog(selectorStays);
         Press(KeyCode.DownArrow);
         Press(KeyCode.Return);
         Assert.True(Host.quit);
