@@ -108,11 +108,11 @@ public class ExitGame : MonoBehaviour
 
 	void Update()
     {
-		float moveV = Input.GetAxis("LeftJoyX");
-		float moveV2 = Input.GetAxis("LeftJoyY");
+		float joyX = Input.GetAxis("LeftJoyX");
+		float joyY = Input.GetAxis("LeftJoyY");
 
-		float movementH = Input.GetAxis("Mouse X");
-		float movementV = Input.GetAxis("Mouse Y");
+		float mouseX = Input.GetAxis("Mouse X");
+		float mouseY = Input.GetAxis("Mouse Y");
 
 		// Pausing freezes scaled time every frame; Update still runs at timeScale 0 but
 		// WaitForSeconds coroutines stall.
@@ -158,7 +158,7 @@ public class ExitGame : MonoBehaviour
 
 		// Any mouse movement hides the highlight and resets to no choice, so keyboard or stick
 		// must pick again.
-		if (movementH < 0f || movementV < 0f || movementH > 0f || movementV > 0f)
+		if (mouseX < 0f || mouseY < 0f || mouseX > 0f || mouseY > 0f)
 		{
 			show = false;
 			neutral = true;
@@ -168,7 +168,7 @@ public class ExitGame : MonoBehaviour
 		}
 		else
 		{
-			if (moveV < 0f || moveV2 < 0f || moveV > 0f || moveV2 > 0f || Input.GetKeyDown(KeyCode.UpArrow)||Input.GetKeyDown(KeyCode.DownArrow))
+			if (joyX < 0f || joyY < 0f || joyX > 0f || joyY > 0f || Input.GetKeyDown(KeyCode.UpArrow)||Input.GetKeyDown(KeyCode.DownArrow))
 			{
 				show = true;
 				
@@ -177,7 +177,7 @@ public class ExitGame : MonoBehaviour
 			//Default button
 			if (CanGo == true)
 			{
-				if (moveV2 < 0f||Input.GetKeyDown(KeyCode.DownArrow))
+				if (joyY < 0f||Input.GetKeyDown(KeyCode.DownArrow))
 				{
 					if (neutral == true)
 					{
@@ -204,7 +204,7 @@ public class ExitGame : MonoBehaviour
 			}
 
 			// A stick at rest or pushed up re-arms stepping, so holding it down does not cycle.
-			if (moveV2 >= 0f || Input.GetKeyUp(KeyCode.UpArrow)|| Input.GetKeyUp(KeyCode.DownArrow))
+			if (joyY >= 0f || Input.GetKeyUp(KeyCode.UpArrow)|| Input.GetKeyUp(KeyCode.DownArrow))
 			{
 				CanGo = true;
 			}

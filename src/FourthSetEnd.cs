@@ -176,17 +176,17 @@ public class FourthSetEnd : MonoBehaviour
 
 	void Update()
 	{
-		float EndPanelH = Input.GetAxis("LeftJoyX");
-		float EndPanelV = Input.GetAxis("LeftJoyY");
-		float MouseH = Input.GetAxis("Mouse X");
-		float MouseV = Input.GetAxis("Mouse Y");
+		float joyX = Input.GetAxis("LeftJoyX");
+		float joyY = Input.GetAxis("LeftJoyY");
+		float mouseX = Input.GetAxis("Mouse X");
+		float mouseY = Input.GetAxis("Mouse Y");
 
 
 		if (lvlend == true) //allows for the final panel to be highlighted/colored
 		{
 			// Any mouse motion clears the selection back to neutral, so keyboard or pad navigation
 			// starts again from the first item.
-			if (MouseH < 0 || MouseV < 0 || MouseH > 0 || MouseV > 0)	//if the player is using the mouse, stop highlight
+			if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)	//if the player is using the mouse, stop highlight
 			{
 				show = false;
 				neutral = true;
@@ -198,7 +198,7 @@ public class FourthSetEnd : MonoBehaviour
 			{
 				// show turns on for any stick or arrow input, even from neutral when nothing is
 				// selected yet.
-				if (EndPanelH < 0 || EndPanelV < 0 || EndPanelH > 0 || EndPanelV > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+				if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
 				{
 					show = true;
 				}
@@ -207,7 +207,7 @@ public class FourthSetEnd : MonoBehaviour
 				// restart, then back to resume.
 				if (CanGo == true) 
 				{
-					if (EndPanelV < 0 || Input.GetKeyDown(KeyCode.DownArrow)) 
+					if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow)) 
 					{
 						if (neutral == true) 
 						{
@@ -239,7 +239,7 @@ public class FourthSetEnd : MonoBehaviour
 				// CanGo, so down and up never both step in one frame.
 				if (CanGo == true) 
 				{
-					if (EndPanelV > 0 || Input.GetKeyDown(KeyCode.UpArrow)) 
+					if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow)) 
 					{
 						if (resume == true) 
 						{
@@ -263,7 +263,7 @@ public class FourthSetEnd : MonoBehaviour
 				}
 				// CanGo returns only when the vertical stick reads exactly 0, so one push moves
 				// one step. Arrow keys leave the stick at 0, so each press moves once.
-				if (EndPanelV == 0) 
+				if (joyY == 0) 
 				{
 					CanGo = true;
 				}

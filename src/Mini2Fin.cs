@@ -141,14 +141,14 @@ public class Mini2Fin : MonoBehaviour {
         }
     }
 	void Update(){
-		float PressX = Input.GetAxis ("LeftJoyX");
-		float PressY = Input.GetAxis ("LeftJoyY");
-		float MousePressX = Input.GetAxis ("Mouse X");
-		float MousePressY = Input.GetAxis ("Mouse Y");
+		float joyX = Input.GetAxis ("LeftJoyX");
+		float joyY = Input.GetAxis ("LeftJoyY");
+		float mouseX = Input.GetAxis ("Mouse X");
+		float mouseY = Input.GetAxis ("Mouse Y");
 		if (lvlend) {
 			// Mouse movement wins over stick and keys in the same frame and clears the selection
 			// to neutral, so the next Down press starts at the first button again.
-			if (MousePressX < 0 || MousePressY < 0 || MousePressX > 0 || MousePressY > 0) {
+			if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0) {
 				//if mouse moves, hide the lines
 				show = false;
 				neutral = true;
@@ -156,14 +156,14 @@ public class Mini2Fin : MonoBehaviour {
 				menu = false;
 				restart = false;
 			} else {
-				if (PressX < 0 || PressY < 0 || PressX > 0 || PressY > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow))
+				if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow))
 					{
 					show = true;
 					}
 				// Down goes from neutral to resume, then loops resume, menu, restart. Clearing
 				// CanGo also skips the Up block below, so one frame moves at most one step.
 				if (CanGo) {
-					if (PressY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
+					if (joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
 						if (neutral) {
 							resume = true;
 							neutral = false;
@@ -185,7 +185,7 @@ public class Mini2Fin : MonoBehaviour {
 				}
 				if (CanGo) {
 					// Up loops resume, restart, menu; from neutral it only shows the highlight.
-					if (PressY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
+					if (joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
 						if (resume) {
 							restart = true;
 							resume = false;
@@ -202,7 +202,7 @@ public class Mini2Fin : MonoBehaviour {
 					}	
 				}
 				//check to see if controller arrives at deadzone
-				if (PressY == 0) {
+				if (joyY == 0) {
 					CanGo = true;
 				}
 			}

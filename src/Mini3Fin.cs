@@ -138,13 +138,13 @@ public class Mini3Fin : MonoBehaviour {
 		}
 	}
 	void Update(){
-		float PressX = Input.GetAxis ("LeftJoyX");
-		float PressY = Input.GetAxis ("LeftJoyY");
-		float MousePressX = Input.GetAxis ("Mouse X");
-		float MousePressY = Input.GetAxis ("Mouse Y");
+		float joyX = Input.GetAxis ("LeftJoyX");
+		float joyY = Input.GetAxis ("LeftJoyY");
+		float mouseX = Input.GetAxis ("Mouse X");
+		float mouseY = Input.GetAxis ("Mouse Y");
 		if (lvlend) {
 			// Any mouse motion resets the selection to neutral and hides the highlight.
-			if (MousePressX < 0 || MousePressY < 0 || MousePressX > 0 || MousePressY > 0) {
+			if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0) {
 				//if mouse moves, hide the lines
 				show = false;
 				neutral = true;
@@ -152,14 +152,14 @@ public class Mini3Fin : MonoBehaviour {
 				menu = false;
 				restart = false;
 			} else {
-				if (PressX < 0 || PressY < 0 || PressX > 0 || PressY > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow))
+				if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow))
 				{
 					show = true;
 				}
 				// CanGo cleared by a Down step keeps the Up block from also moving in the same
 				// frame.
 				if (CanGo) {
-					if (PressY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
+					if (joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
 						if (neutral) {
 							resume = true;
 							neutral = false;
@@ -181,7 +181,7 @@ public class Mini3Fin : MonoBehaviour {
 				}
 				if (CanGo) {
 					// There is no neutral branch here, so Up from neutral selects nothing.
-					if (PressY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
+					if (joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
 						if (resume) {
 							restart = true;
 							resume = false;
@@ -198,7 +198,7 @@ public class Mini3Fin : MonoBehaviour {
 					}	
 				}
 				//check to see if controller arrives at deadzone
-				if (PressY == 0) {
+				if (joyY == 0) {
 					CanGo = true;
 				}
 			}

@@ -173,17 +173,17 @@ public class Mini4Fin : MonoBehaviour {
     }
     void Update()
     {
-        float HorizontalAxis = Input.GetAxis("LeftJoyX");
-        float VerticalAxis = Input.GetAxis("LeftJoyY");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
 
-        float DPadH = Input.GetAxis("Mouse X");
-        float DPadV = Input.GetAxis("Mouse Y");
+        float mouseX = Input.GetAxis("Mouse X");
+        float mouseY = Input.GetAxis("Mouse Y");
 
         if (lvlend)
         {
             // Any movement on the "Mouse X" or "Mouse Y" axes clears the selection and hides the
             // highlight. Select then does nothing until a choice is picked again.
-            if (DPadH < 0 || DPadV < 0 || DPadH > 0 || DPadV > 0)
+            if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)
             {
                 show = false;
                 neutral = true;
@@ -193,7 +193,7 @@ public class Mini4Fin : MonoBehaviour {
             }
             else
             {
-                if (HorizontalAxis < 0 || VerticalAxis < 0 || HorizontalAxis > 0 || VerticalAxis > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     show = true;
                 }
@@ -201,7 +201,7 @@ public class Mini4Fin : MonoBehaviour {
                 // resume. CanGo allows one step per push.
                 if (CanGo)
                 {
-                    if (VerticalAxis < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+                    if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
                     {
                         if (neutral)
                         {
@@ -233,7 +233,7 @@ public class Mini4Fin : MonoBehaviour {
                 // a frame where Down already moved.
                 if (CanGo)
                 {
-                    if (VerticalAxis > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+                    if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
                     {
                         if (resume)
                         {
@@ -257,7 +257,7 @@ public class Mini4Fin : MonoBehaviour {
                 }
                 // CanGo rearms only when the stick reads exactly zero. With no stick input that
                 // happens in the same frame, so each arrow press moves one step.
-                if (VerticalAxis == 0)
+                if (joyY == 0)
                 {
                     CanGo = true;
                 }

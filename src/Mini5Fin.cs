@@ -171,18 +171,18 @@ public class Mini5Fin : MonoBehaviour {
     }
     void Update()
     {
-        float HorizontalAxis = Input.GetAxis("LeftJoyX");
-        float VerticalAxis = Input.GetAxis("LeftJoyY");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
 
-        float DPadH = Input.GetAxis("Mouse X");
-        float DPadV = Input.GetAxis("Mouse Y");
+        float mouseX = Input.GetAxis("Mouse X");
+        float mouseY = Input.GetAxis("Mouse Y");
 
 
         if (lvlend)
         {
             // Movement on the "Mouse X" or "Mouse Y" axes resets the selection to neutral and
             // hides the highlight, so select does nothing until a choice is picked again.
-            if (DPadH < 0 || DPadV < 0 || DPadH > 0 || DPadV > 0)
+            if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)
             {
                 show = false;
                 neutral = true;
@@ -192,7 +192,7 @@ public class Mini5Fin : MonoBehaviour {
             }
             else
             {
-                if (HorizontalAxis < 0 || VerticalAxis < 0 || HorizontalAxis > 0 || VerticalAxis > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     show = true;
                 }
@@ -200,7 +200,7 @@ public class Mini5Fin : MonoBehaviour {
                 // resume. CanGo limits this to one step per push.
                 if (CanGo)
                 {
-                    if (VerticalAxis < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+                    if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
                     {
                         if (neutral)
                         {
@@ -232,7 +232,7 @@ public class Mini5Fin : MonoBehaviour {
                 // a frame where Down already stepped.
                 if (CanGo)
                 {
-                    if (VerticalAxis > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+                    if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
                     {
                         if (resume)
                         {
@@ -256,7 +256,7 @@ public class Mini5Fin : MonoBehaviour {
                 }
                 // CanGo rearms only at an exact zero reading. Without stick input that is the same
                 // frame, so one arrow press equals one step.
-                if (VerticalAxis == 0)
+                if (joyY == 0)
                 {
                     CanGo = true;
                 }

@@ -112,27 +112,27 @@ public class Mini6Fin : MonoBehaviour {
 	}
 	void Update () {
 		//Controller Menu
-		float X = Input.GetAxis("LeftJoyX");
-		float Y = Input.GetAxis("LeftJoyY");
-		float MX = Input.GetAxis("Mouse X");
-		float MY = Input.GetAxis("Mouse Y");
+		float joyX = Input.GetAxis("LeftJoyX");
+		float joyY = Input.GetAxis("LeftJoyY");
+		float mouseX = Input.GetAxis("Mouse X");
+		float mouseY = Input.GetAxis("Mouse Y");
 
 		if (lvlend == true) {
 			// Any mouse movement clears the stick or arrow selection and hides the highlight.
-			if (MX < 0 || MY < 0 ||MX >0 || MY > 0) {
+			if (mouseX < 0 || mouseY < 0 ||mouseX >0 || mouseY > 0) {
 				show = false;
 				neutral = true;
 				resume = false;
 				menu = false;
 				restart = false;
 			} else {
-				if (X < 0 || Y < 0 || X > 0 || Y > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) {
+				if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) {
 					show = true;
 				}
 				// Down steps neutral, resume, menu, restart, then back to resume; CanGo limits a
 				// held stick to one step per push.
 				if (CanGo == true) {
-					if (Y < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
+					if (joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
 						if (neutral) {
 							resume = true;
 							neutral = false;
@@ -154,7 +154,7 @@ public class Mini6Fin : MonoBehaviour {
 				}
 
 				// Up moves only once something is selected.
-				if (CanGo == true) {	if (Y > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
+				if (CanGo == true) {	if (joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
 						if (resume) {				restart = true;	resume = false;	CanGo = false;
 						} else if (restart) {	menu = true;restart = false;	CanGo = false;
 						} else if (menu) {	resume = true;	menu = false;	CanGo = false;
@@ -164,7 +164,7 @@ public class Mini6Fin : MonoBehaviour {
 
 				// CanGo resets only when the stick reads exactly zero, so with no stick input each
 				// arrow press still moves one step.
-				if (Y == 0) {	CanGo = true;	}
+				if (joyY == 0) {	CanGo = true;	}
 			}
 
 			//Get Best Time

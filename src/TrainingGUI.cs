@@ -40,18 +40,18 @@ public class TrainingGUI : MonoBehaviour
 
     void Update()
     {
-        float axisX = Input.GetAxis("LeftJoyX");
-        float axisY = Input.GetAxis("LeftJoyY");
-        float GetX = Input.GetAxis("Mouse X");
-        float GetY = Input.GetAxis("Mouse Y");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
+        float mouseX = Input.GetAxis("Mouse X");
+        float mouseY = Input.GetAxis("Mouse Y");
 
         // Mouse movement wins over the stick in the same frame. With neither moving, show keeps
         // its last value.
-        if (GetX < 0 || GetY < 0 || GetX > 0 || GetY > 0)
+        if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)
         {
             show = false;
         }
-        else if (axisX < 0 || axisY < 0 || axisX > 0 || axisY > 0)
+        else if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0)
         {
             show = true;
         }

@@ -146,17 +146,17 @@ public class lvl11go : MonoBehaviour {
 
 	void Update()
 	{
-		float horiz = Input.GetAxis ("LeftJoyX");
-		float vert = Input.GetAxis ("LeftJoyY");
+		float joyX = Input.GetAxis ("LeftJoyX");
+		float joyY = Input.GetAxis ("LeftJoyY");
 		
-		float horiz1 = Input.GetAxis ("Mouse X");
-		float vert1 = Input.GetAxis ("Mouse Y");
+		float mouseX = Input.GetAxis ("Mouse X");
+		float mouseY = Input.GetAxis ("Mouse Y");
 
 		if (lvlend) {
 			
 			// Any mouse motion hides the highlight and drops the selection back to neutral, so
 			// Return acts on nothing until the stick or arrows are used again.
-			if (horiz1 < 0f || vert1 < 0f || horiz1 > 0f || vert1 > 0f) {
+			if (mouseX < 0f || mouseY < 0f || mouseX > 0f || mouseY > 0f) {
 				show = false;
 				neutral = true;
 				resume = false;
@@ -167,13 +167,13 @@ public class lvl11go : MonoBehaviour {
 			
 			else {
 				
-				if (horiz < 0f || vert < 0f || horiz > 0f || vert > 0f || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) {
+				if (joyX < 0f || joyY < 0f || joyX > 0f || joyY > 0f || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) {
 					show = true;
 				}
 				// Down from neutral picks the first entry, then cycles through menu, restart and
 				// back. Up has no neutral branch.
 				if (CanGo) {
-					if (vert < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
+					if (joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
 						if (neutral) {
 							resume = true;
 							neutral = false;
@@ -202,7 +202,7 @@ public class lvl11go : MonoBehaviour {
 				// Runs after the down block, so a down step that cleared CanGo blocks an up step
 				// in the same frame.
 				if (CanGo) {
-					if (vert > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
+					if (joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
 						
 						if (resume) {
 							restart = true;
@@ -227,7 +227,7 @@ public class lvl11go : MonoBehaviour {
 
 				// Re-arms stepping when the stick is centred, so a held stick moves one entry.
 				// Arrow keys leave this axis at zero and step once per GetKeyDown.
-				if (vert == 0) {
+				if (joyY == 0) {
 					CanGo = true;
 				}
 			}

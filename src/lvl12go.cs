@@ -144,17 +144,17 @@ public class lvl12go : MonoBehaviour {
 
 	void Update()
 	{
-		float horiz = Input.GetAxis ("LeftJoyX");
-		float vert = Input.GetAxis ("LeftJoyY");
+		float joyX = Input.GetAxis ("LeftJoyX");
+		float joyY = Input.GetAxis ("LeftJoyY");
 		
-		float horiz1 = Input.GetAxis ("Mouse X");
-		float vert1 = Input.GetAxis ("Mouse Y");
+		float mouseX = Input.GetAxis ("Mouse X");
+		float mouseY = Input.GetAxis ("Mouse Y");
 
 		if (lvlend) {
 			
 			// Any mouse motion hides the highlight and resets the selection to neutral, so Return
 			// does nothing until the stick or arrows are used.
-			if (horiz1 < 0f || vert1 < 0f || horiz1 > 0f || vert1 > 0f) {
+			if (mouseX < 0f || mouseY < 0f || mouseX > 0f || mouseY > 0f) {
 				show = false;
 				neutral = true;
 				resume = false;
@@ -165,13 +165,13 @@ public class lvl12go : MonoBehaviour {
 			
 			else {
 				
-				if (horiz < 0f || vert < 0f || horiz > 0f || vert > 0f || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) {
+				if (joyX < 0f || joyY < 0f || joyX > 0f || joyY > 0f || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) {
 					show = true;
 				}
 				// Down from neutral picks the first entry, then cycles through menu, restart and
 				// back. Up has no neutral branch.
 				if (CanGo) {
-					if (vert < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
+					if (joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
 						if (neutral) {
 							resume = true;
 							neutral = false;
@@ -199,7 +199,7 @@ public class lvl12go : MonoBehaviour {
 				
 				// Follows the down block, so one frame never takes both a down and an up step.
 				if (CanGo) {
-					if (vert > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
+					if (joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
 						
 						if (resume) {
 							restart = true;
@@ -224,7 +224,7 @@ public class lvl12go : MonoBehaviour {
 				
 				// Re-arms stepping when the stick is centred, so a held stick moves one entry.
 				// Arrow keys step once per GetKeyDown.
-				if (vert == 0) {
+				if (joyY == 0) {
 					CanGo = true;
 				}			
 			}

@@ -200,8 +200,8 @@ public class lvl14go : MonoBehaviour
     void Update()
     {
 
-        float h1 = Input.GetAxis("LeftJoyX");
-        float v1 = Input.GetAxis("LeftJoyY");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
 
         float mouseX = Input.GetAxis("Mouse X");
         float mouseY = Input.GetAxis("Mouse Y");
@@ -221,7 +221,7 @@ public class lvl14go : MonoBehaviour
             }
             else
             {
-                if (h1 < 0 || v1 < 0 || h1 > 0 || v1 > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     show = true;
                 }
@@ -231,7 +231,7 @@ public class lvl14go : MonoBehaviour
                 // slot per push.
                 if (CanGo)
                 {
-                    if (v1 < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+                    if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
                     {
                         if (neutral == true)
                         {
@@ -265,7 +265,7 @@ public class lvl14go : MonoBehaviour
                 // nothing. A Down step clears CanGo, so Down and Up cannot both fire in one frame.
                 if (CanGo)
                 {
-                    if (v1 > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+                    if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
                     {
                         if (resume == true)
                         {
@@ -288,9 +288,9 @@ public class lvl14go : MonoBehaviour
                     }
                 }
 
-                // With the keyboard alone v1 stays 0. CanGo then resets in the same frame, and
+                // With the keyboard alone joyY stays 0. CanGo then resets in the same frame, and
                 // each arrow press moves exactly one slot.
-                if (v1 == 0)
+                if (joyY == 0)
                 {
                     CanGo = true;
                 }

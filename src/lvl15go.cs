@@ -207,18 +207,18 @@ public class lvl15go : MonoBehaviour
 
     void Update()
     {
-        float rsx = Input.GetAxis("LeftJoyX");
-        float rsy = Input.GetAxis("LeftJoyY");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
 
-        float mx = Input.GetAxis("Mouse X");
-        float my = Input.GetAxis("Mouse Y");
+        float mouseX = Input.GetAxis("Mouse X");
+        float mouseY = Input.GetAxis("Mouse Y");
 
 
         if (lvlend == true)
         {
             // Any mouse movement drops the keyboard or gamepad selection back to neutral, so Enter
             // or select does nothing until the player picks an option again.
-            if (mx < 0 || my < 0 || mx > 0 || my > 0)
+            if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)
             {
                 show = false;
                 neutral = true;
@@ -228,7 +228,7 @@ public class lvl15go : MonoBehaviour
             }
             else
             {
-                if (rsx < 0 || rsy < 0 || rsx > 0 || rsy > 0|| Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0|| Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     show = true;
                 }
@@ -239,7 +239,7 @@ public class lvl15go : MonoBehaviour
                 if (CanGo == true)
                 {
                     // Down cycles neutral, resume, menu, restart, then back to resume.
-                    if (rsy < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+                    if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
                     {
                         if (neutral == true)
                         {
@@ -272,7 +272,7 @@ public class lvl15go : MonoBehaviour
                 {
                     // Up has no neutral branch, so from no selection it does nothing. It cycles
                     // resume, restart, menu.
-                    if (rsy > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+                    if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
                     {
                         if (resume == true)
                         {
@@ -295,7 +295,7 @@ public class lvl15go : MonoBehaviour
                     }
                 }
 
-                if (rsy == 0)
+                if (joyY == 0)
                 {
                     CanGo = true;
                 }

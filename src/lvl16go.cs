@@ -202,18 +202,18 @@ public class lvl16go : MonoBehaviour
 
     void Update()
     {
-        float rsx = Input.GetAxis("LeftJoyX");
-        float rsy = Input.GetAxis("LeftJoyY");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
 
-        float mx = Input.GetAxis("Mouse X");
-        float my = Input.GetAxis("Mouse Y");
+        float mouseX = Input.GetAxis("Mouse X");
+        float mouseY = Input.GetAxis("Mouse Y");
 
 
         if (lvlend == true)
         {
             // Any mouse movement clears the keyboard or gamepad selection back to neutral, so
             // select does nothing until an option is picked again.
-            if (mx < 0 || my < 0 || mx > 0 || my > 0)
+            if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)
             {
                 show = false;
                 neutral = true;
@@ -223,7 +223,7 @@ public class lvl16go : MonoBehaviour
             }
             else
             {
-                if (rsx < 0 || rsy < 0 || rsx > 0 || rsy > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     show = true;
                 }
@@ -233,7 +233,7 @@ public class lvl16go : MonoBehaviour
                 if (CanGo == true)
                 {
                     // Down cycles neutral, resume, menu, restart, then resume.
-                    if (rsy < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+                    if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
                     {
                         if (neutral == true)
                         {
@@ -265,7 +265,7 @@ public class lvl16go : MonoBehaviour
                 if (CanGo == true)
                 {
                     // Up does nothing from neutral. It cycles resume, restart, menu.
-                    if (rsy > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+                    if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
                     {
                         if (resume == true)
                         {
@@ -288,7 +288,7 @@ public class lvl16go : MonoBehaviour
                     }
                 }
 
-                if (rsy == 0)
+                if (joyY == 0)
                 {
                     CanGo = true;
                 }

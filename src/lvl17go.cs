@@ -174,8 +174,8 @@ public class lvl17go : MonoBehaviour {
 
     void Update()
     {
-        float joyLX = Input.GetAxis("LeftJoyX");
-        float joyLY = Input.GetAxis("LeftJoyY");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
         float mouseX = Input.GetAxis("Mouse X");
         float mouseY = Input.GetAxis("Mouse Y");
 
@@ -193,7 +193,7 @@ public class lvl17go : MonoBehaviour {
             }
             else
             {
-                if (joyLX < 0 || joyLY < 0 || joyLX > 0 || joyLY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     show = true;
                 }
@@ -203,7 +203,7 @@ public class lvl17go : MonoBehaviour {
                 // reopens only when LeftJoyY reads exactly zero.
                 if (CanGo == true)
                 {
-                    if (joyLY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+                    if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
                     {
                         if (neutral == true)
                         {
@@ -241,7 +241,7 @@ public class lvl17go : MonoBehaviour {
                 // entry.
                 if (CanGo == true)
                 {
-                    if (joyLY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+                    if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
                     {
                         if (resume == true)
                         {
@@ -270,7 +270,7 @@ public class lvl17go : MonoBehaviour {
                 #region Neutral
                 // Arrow keys leave the axis at zero, so each key press is re-armed in the same
                 // frame.
-                if (joyLY == 0)
+                if (joyY == 0)
                 {
                     CanGo = true;
                 }

@@ -159,15 +159,15 @@ public class lvl23go : MonoBehaviour {
 	}
 	
 	void Update(){
-		float xAxis = Input.GetAxis("LeftJoyX");
-		float yAxis = Input.GetAxis("LeftJoyY");
+		float joyX = Input.GetAxis("LeftJoyX");
+		float joyY = Input.GetAxis("LeftJoyY");
 		
-		float xMouse = Input.GetAxis("Mouse X");
-		float yMouse = Input.GetAxis("Mouse Y");
+		float mouseX = Input.GetAxis("Mouse X");
+		float mouseY = Input.GetAxis("Mouse Y");
 		
 		if(lvlend){
 			//Mouse Activity
-			if(xMouse < 0 || yMouse < 0 || xMouse > 0 || yMouse > 0){
+			if(mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0){
 				// Any mouse movement drops the stick or key selection and hides the highlight.
 				// Enter then does nothing, and the mouse uses the GUI buttons instead.
 				show = false;
@@ -176,14 +176,14 @@ public class lvl23go : MonoBehaviour {
 				menu = false;
 				restart = false;
 			}else{
-				if(xAxis < 0 || yAxis < 0 || xAxis > 0 || yAxis > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow)){
+				if(joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow)){
 					show = true;
 				}
 				
 				// CanGo allows one step per push. Down goes from neutral to resume, then menu,
 				// then restart, then back to resume.
 				if(CanGo == true){
-					if(yAxis < 0 || Input.GetKeyDown(KeyCode.DownArrow)){
+					if(joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow)){
 						if(neutral == true){
 							resume = true;
 							neutral = false;
@@ -206,7 +206,7 @@ public class lvl23go : MonoBehaviour {
 				
 				// Up has no branch from neutral, so the first step has to be down.
 				if(CanGo == true){
-					if(yAxis > 0 || Input.GetKeyDown(KeyCode.UpArrow)){
+					if(joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow)){
 						if(resume == true){
 							restart = true;
 							resume = false;
@@ -225,7 +225,7 @@ public class lvl23go : MonoBehaviour {
 				
 				// CanGo is only re-armed when the stick is centred, so a held stick moves the
 				// selection once. A key press clears CanGo and re-arms it in the same frame.
-				if(yAxis == 0){
+				if(joyY == 0){
 					CanGo = true;
 				}
 			

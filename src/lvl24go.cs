@@ -180,17 +180,17 @@ public class lvl24go : MonoBehaviour
     /// </summary>
     void Update()
     {
-        float buttonsX = Input.GetAxis("LeftJoyX");
-        float buttonsY = Input.GetAxis("LeftJoyY");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
 
-        float MouseX = Input.GetAxis("Mouse X");
-        float MouseY = Input.GetAxis("Mouse Y");
+        float mouseX = Input.GetAxis("Mouse X");
+        float mouseY = Input.GetAxis("Mouse Y");
 
         if (lvlend)
         {
             // Any mouse movement drops the selection back to neutral, so select or Return does
             // nothing until a choice is picked again.
-            if (MouseX < 0 || MouseY < 0 || MouseX > 0 || MouseY > 0)
+            if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)
             {
                 show = false;
                 neutral = true;
@@ -200,7 +200,7 @@ public class lvl24go : MonoBehaviour
             }
             else
             {
-                if (buttonsX < 0 || buttonsY < 0 || buttonsX > 0 || buttonsY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     show = true;
                 }
@@ -208,7 +208,7 @@ public class lvl24go : MonoBehaviour
                 {
                     // Down from neutral picks the next stage. After that, down cycles through next
                     // stage, menu and restart.
-                    if (buttonsY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+                    if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
                     {
                         if (neutral)
                         {
@@ -240,7 +240,7 @@ public class lvl24go : MonoBehaviour
                 {
                     // There is no neutral branch here, so up with nothing selected only shows the
                     // highlight. Up cycles the other way: next stage, restart, menu.
-                    if (buttonsY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+                    if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
                     {
                         if (resume)
                         {
@@ -265,7 +265,7 @@ public class lvl24go : MonoBehaviour
                 // The stick moves one step per push because CanGo is re-armed only when the
                 // vertical axis reads exactly zero. While the stick rests, a key press re-arms in
                 // the same frame, so each arrow press moves once.
-                if (buttonsY == 0)
+                if (joyY == 0)
                 {
                     CanGo = true;
                 }

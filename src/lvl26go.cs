@@ -155,29 +155,29 @@ public class lvl26go : MonoBehaviour {
 	}
 	void Update () {
 
-		float x = Input.GetAxis ("LeftJoyX");
-		float y = Input.GetAxis ("LeftJoyY");
-		float mx = Input.GetAxis ("Mouse X");
-		float my = Input.GetAxis ("Mouse Y");
+		float joyX = Input.GetAxis ("LeftJoyX");
+		float joyY = Input.GetAxis ("LeftJoyY");
+		float mouseX = Input.GetAxis ("Mouse X");
+		float mouseY = Input.GetAxis ("Mouse Y");
 
 		if (lvlend == true) {
 			
 			// Any mouse motion returns the selection to neutral and hides the highlight, so Return
 			// then loads nothing.
-			if (mx < 0 || my < 0 || mx > 0 || my > 0) {
+			if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0) {
 				show = false;
 				neutral = true;
 				resume = false;
 				menu = false;
 				restart = false;
 			} else {
-				if (x < 0 || y < 0 || x > 0 || y > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) {
+				if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) {
 					show = true;
 				}
 				if (CanGo == true) {
 					// Down from neutral picks the top entry, then cycles next level, menu,
 					// restart.
-					if (y < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
+					if (joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
 						if (neutral == true) {
 							resume = true;
 							neutral = false;
@@ -199,7 +199,7 @@ public class lvl26go : MonoBehaviour {
 				}
 				if (CanGo == true) {
 					// Up has no neutral branch, so the first step from neutral must be down.
-					if (y > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
+					if (joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
 						if (resume == true) {
 							restart = true;
 							resume = false;
@@ -217,7 +217,7 @@ public class lvl26go : MonoBehaviour {
 				}
 				// A held stick moves one step per push, and CanGo rearms only when the stick is
 				// exactly centred.
-				if (y == 0) {
+				if (joyY == 0) {
 					CanGo = true;
 				}
 			}

@@ -214,17 +214,17 @@ public class lvl29go : MonoBehaviour
 
     void Update()
     {
-        float hjx = Input.GetAxis ("LeftJoyX");
-        float hjy = Input.GetAxis ("LeftJoyY");
-        float mr = Input.GetAxis("Mouse X");
-        float mra = Input.GetAxis("Mouse Y");
+        float joyX = Input.GetAxis ("LeftJoyX");
+        float joyY = Input.GetAxis ("LeftJoyY");
+        float mouseX = Input.GetAxis("Mouse X");
+        float mouseY = Input.GetAxis("Mouse Y");
 
         if (lvlend)
         {
 
 			// Any mouse movement drops the keyboard selection back to neutral and ignores stick
 			// input that frame.
-			if ( mr < 0 || mra < 0 || mr > 0 || mra > 0)
+			if ( mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)
 			{
 				show = false;
 				neutral = true;
@@ -234,7 +234,7 @@ public class lvl29go : MonoBehaviour
 		
 			else 
 			{
-            if ( hjx < 0 || hjy < 0 || hjx > 0 || hjy > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow))
+            if ( joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow))
             {
                 show = true;
             }
@@ -243,7 +243,7 @@ public class lvl29go : MonoBehaviour
             {
                 // Down from neutral picks continue first, then cycles continue, menu, retry. Up
                 // from neutral does nothing.
-                if (hjy < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+                if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     if (neutral)
                     {
@@ -277,7 +277,7 @@ public class lvl29go : MonoBehaviour
 
             if (CanGo)
             {
-                if (hjy > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+                if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
                 {
                     if (resume)
                     {
@@ -302,7 +302,7 @@ public class lvl29go : MonoBehaviour
 
             // The stick must come back to exactly 0 before another step. With the stick at rest,
             // CanGo comes back the same frame, so arrow keys step once per press.
-            if(hjy == 0)
+            if(joyY == 0)
             {
                 CanGo = true;
             }

@@ -209,8 +209,8 @@ public class lvl2go : MonoBehaviour
 
     void Update()
     {
-        float gamepadX = Input.GetAxis("LeftJoyX");
-        float gamepadY = Input.GetAxis("LeftJoyY");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
 
         float mouseX = Input.GetAxis("Mouse X");
         float mouseY = Input.GetAxis("Mouse Y");
@@ -233,7 +233,7 @@ public class lvl2go : MonoBehaviour
             {
                 // Any stick or arrow input makes the highlight visible. Movement itself happens
                 // below.
-                if (gamepadX < 0 || gamepadY < 0 || gamepadX > 0 || gamepadY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     show = true;
                 }
@@ -243,7 +243,7 @@ public class lvl2go : MonoBehaviour
                         // Down cycles neutral, resume, menu, restart, then back to resume. CanGo
                         // drops after each step, so a held stick moves one entry, and the Up block
                         // is skipped in the same frame.
-                        if (gamepadY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+                        if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
                         {
                             if (neutral)
                             {
@@ -282,7 +282,7 @@ public class lvl2go : MonoBehaviour
                     {
                         // Up cycles resume, restart, menu, then back to resume. From neutral Up
                         // does nothing, so the first step must be Down.
-                        if (gamepadY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+                        if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
                         {
                             if (resume)
                             {
@@ -306,11 +306,11 @@ public class lvl2go : MonoBehaviour
                         }
                     }
                     //Gamepad Joystick Y 0 olduktan sonra tekrar input almaya hazır.
-                    if (gamepadY == 0)
+                    if (joyY == 0)
                     {
                         // An exact zero is required, so a stick resting slightly off centre keeps
                         // the cursor locked. Arrow keys rely on this too: with the stick at rest
-                        // gamepadY is 0, so CanGo comes back in the same frame.
+                        // joyY is 0, so CanGo comes back in the same frame.
                         CanGo = true;
                     }
                 

@@ -207,8 +207,8 @@ public class lvl30go : MonoBehaviour
 
     void Update()
     {
-        float gamepadX = Input.GetAxis("LeftJoyX");
-        float gamepadY = Input.GetAxis("LeftJoyY");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
 
         float mouseX = Input.GetAxis("Mouse X");
         float mouseY = Input.GetAxis("Mouse Y");
@@ -230,7 +230,7 @@ public class lvl30go : MonoBehaviour
             else
             {
                 // Stick or arrow input reveals the highlight, and the steps below move it.
-                if (gamepadX < 0 || gamepadY < 0 || gamepadX > 0 || gamepadY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     show = true;
                 }
@@ -240,7 +240,7 @@ public class lvl30go : MonoBehaviour
                         // Down cycles neutral, resume, menu, restart, then back to resume.
                         // Clearing CanGo gives one step per stick push and skips the Up block in
                         // the same frame.
-                        if (gamepadY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+                        if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
                         {
                             if (neutral)
                             {
@@ -279,7 +279,7 @@ public class lvl30go : MonoBehaviour
                     {
                         // Up cycles resume, restart, menu, then back to resume. From neutral
                         // nothing happens.
-                        if (gamepadY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+                        if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
                         {
                             if (resume)
                             {
@@ -303,7 +303,7 @@ public class lvl30go : MonoBehaviour
                         }
                     }
                     //Gamepad Joystick Y 0 olduktan sonra tekrar input almaya hazır.
-                    if (gamepadY == 0)
+                    if (joyY == 0)
                     {
                         // Needs an exact zero, so an off-centre stick keeps the cursor locked.
                         // With the stick at rest, arrow keys get CanGo back in the same frame.

@@ -217,15 +217,15 @@ public class lvl32go : MonoBehaviour {
 		float joyX = Input.GetAxis("LeftJoyX");
 		float joyY = Input.GetAxis("LeftJoyY");
 
-		float mousex = Input.GetAxis("Mouse X");
-		float mousey = Input.GetAxis("Mouse Y");
+		float mouseX = Input.GetAxis("Mouse X");
+		float mouseY = Input.GetAxis("Mouse Y");
 
 		// Sequence of code to run if the player hits the end platform
 		if (lvlend == true) {
 
 			// Any mouse motion drops back to neutral, so select or Enter does nothing until a
 			// direction is chosen again.
-			if(mousex < 0 || mousey < 0 || mousex > 0 || mousey > 0) {
+			if(mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0) {
 				show = false;
 				neutral = true;
 				resume = false;

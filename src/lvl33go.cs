@@ -217,15 +217,15 @@ public class lvl33go : MonoBehaviour {
 		float joyX = Input.GetAxis("LeftJoyX");
 		float joyY = Input.GetAxis("LeftJoyY");
 
-		float mousex = Input.GetAxis("Mouse X");
-		float mousey = Input.GetAxis("Mouse Y");
+		float mouseX = Input.GetAxis("Mouse X");
+		float mouseY = Input.GetAxis("Mouse Y");
 
 		// Sequence of code to run if the player hits the end platform
 		if (lvlend == true) {
 
 			// Mouse motion clears the keyboard and gamepad choice back to neutral, and select or
 			// Enter then acts on nothing.
-			if(mousex < 0 || mousey < 0 || mousex > 0 || mousey > 0) {
+			if(mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0) {
 				show = false;
 				neutral = true;
 				resume = false;

@@ -209,15 +209,15 @@ public class lvl35go : MonoBehaviour
         float joyX = Input.GetAxis("LeftJoyX");
         float joyY = Input.GetAxis("LeftJoyY");
 
-        float mX = Input.GetAxis("Mouse X");
-        float mY = Input.GetAxis("Mouse Y");
+        float mouseX = Input.GetAxis("Mouse X");
+        float mouseY = Input.GetAxis("Mouse Y");
 
         if (lvlend == true)
         {
 
             // Any mouse movement drops the selection back to neutral, so Enter does nothing until
             // an entry is chosen again with keys or stick.
-            if (mX < 0 || mY < 0 || mX > 0 || mY > 0) // MOUSE
+            if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0) // MOUSE
             {
                 show = false;
                 neutral = true;

@@ -179,16 +179,16 @@ public class lvl36go : MonoBehaviour {
 	void Update () {
 		//MENU CONTROLS
 		
-		float horiz = Input.GetAxis ("LeftJoyX");
-		float vert = Input.GetAxis ("LeftJoyY");
-		float mX = Input.GetAxis ("Mouse X");
-		float mY = Input.GetAxis ("Mouse Y");
+		float joyX = Input.GetAxis ("LeftJoyX");
+		float joyY = Input.GetAxis ("LeftJoyY");
+		float mouseX = Input.GetAxis ("Mouse X");
+		float mouseY = Input.GetAxis ("Mouse Y");
 
 		if(lvlend == true)
 		{
 			// Any mouse movement drops the highlight back to neutral. Return or select then does
 			// nothing until the stick or arrows pick an item again.
-			if(mX < 0 || mY < 0 || mX > 0 || mY > 0)
+			if(mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)
 			{
 				show = false;
 				neutral = true;
@@ -199,7 +199,7 @@ public class lvl36go : MonoBehaviour {
 			
 			else
 			{
-				if(horiz < 0 || vert < 0 || horiz > 0 || vert > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+				if(joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
 				{
 					show = true;
 					
@@ -210,7 +210,7 @@ public class lvl36go : MonoBehaviour {
 				if(CanGo == true)
 				{
 					// Down cycles neutral, resume, menu, restart, then back to resume.
-					if(vert < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+					if(joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
 					{
 						if(neutral == true)
 						{
@@ -244,7 +244,7 @@ public class lvl36go : MonoBehaviour {
 				{
 					// Up from neutral does nothing. Otherwise it cycles resume, restart, menu,
 					// then back to resume.
-					if(vert > 0|| Input.GetKeyDown(KeyCode.UpArrow))
+					if(joyY > 0|| Input.GetKeyDown(KeyCode.UpArrow))
 					{
 						if(resume == true)
 						{
@@ -267,7 +267,7 @@ public class lvl36go : MonoBehaviour {
 					}
 				}
 				
-				if(vert==0)
+				if(joyY==0)
 				{
 					CanGo = true;
 				}

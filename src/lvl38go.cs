@@ -190,17 +190,17 @@ public class lvl38go : MonoBehaviour {
 	{
 		
 		
-		float inputX1 = Input.GetAxis ("LeftJoyX");
-		float inputY1 = Input.GetAxis ("LeftJoyY");
+		float joyX = Input.GetAxis ("LeftJoyX");
+		float joyY = Input.GetAxis ("LeftJoyY");
 
-		float inputX2 = Input.GetAxis ("Mouse X");
-		float inputY2 = Input.GetAxis ("Mouse Y");
+		float mouseX = Input.GetAxis ("Mouse X");
+		float mouseY = Input.GetAxis ("Mouse Y");
 
 		if (lvlend == true)
 		{
 			// Any mouse movement drops the stick or keyboard selection and hides the highlight, so
 			// the mouse buttons take over.
-			if (inputX2 < 0 || inputY2 < 0 || inputX2 > 0 || inputY2 > 0)
+			if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)
 			{
 				show = false;
 				neutral = true;
@@ -210,7 +210,7 @@ public class lvl38go : MonoBehaviour {
 			}
 			else
 			{
-				if (inputX1 < 0 || inputY1 < 0 || inputX1 > 0 || inputY1 > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+				if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
 				{
 					show = true;
 				}
@@ -221,7 +221,7 @@ public class lvl38go : MonoBehaviour {
 					// Negative stick Y or Down moves down the list: resume, then menu, then
 					// restart, then back to resume. From no selection the first step lands on
 					// resume.
-					if (inputY1 < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+					if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
 					{
 						if (neutral == true)
 						{
@@ -256,7 +256,7 @@ public class lvl38go : MonoBehaviour {
 				{
 					// Up cycles the other way: resume, restart, menu. With nothing selected, Up
 					// does nothing.
-					if (inputY1 > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+					if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
 					{
 						if (resume == true)
 						
@@ -281,7 +281,7 @@ public class lvl38go : MonoBehaviour {
 						}
 					}
 				}
-				if (inputY1 == 0)
+				if (joyY == 0)
 				{
 					CanGo = true;
 				}

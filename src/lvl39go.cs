@@ -187,16 +187,16 @@ public class lvl39go : MonoBehaviour {
 	{
 		
 		
-		float inputX1 = Input.GetAxis ("LeftJoyX");
-		float inputY1 = Input.GetAxis ("LeftJoyY");
+		float joyX = Input.GetAxis ("LeftJoyX");
+		float joyY = Input.GetAxis ("LeftJoyY");
 
-		float inputX2 = Input.GetAxis ("Mouse X");
-		float inputY2 = Input.GetAxis ("Mouse Y");
+		float mouseX = Input.GetAxis ("Mouse X");
+		float mouseY = Input.GetAxis ("Mouse Y");
 
 		if (lvlend == true)
 		{
 			// Mouse movement resets the selection to none, handing control back to the mouse.
-			if (inputX2 < 0 || inputY2 < 0 || inputX2 > 0 || inputY2 > 0)
+			if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)
 			{
 				show = false;
 				neutral = true;
@@ -206,7 +206,7 @@ public class lvl39go : MonoBehaviour {
 			}
 			else
 			{
-				if (inputX1 < 0 || inputY1 < 0 || inputX1 > 0 || inputY1 > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+				if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
 				{
 					show = true;
 				}
@@ -216,7 +216,7 @@ public class lvl39go : MonoBehaviour {
 				{
 					// Down steps resume, menu, restart, then wraps to resume. The first step from
 					// no selection picks resume.
-					if (inputY1 < 0 || Input.GetKeyDown(KeyCode.DownArrow))
+					if (joyY < 0 || Input.GetKeyDown(KeyCode.DownArrow))
 					{
 						if (neutral == true)
 						{
@@ -251,7 +251,7 @@ public class lvl39go : MonoBehaviour {
 				{
 					// Up steps resume, restart, menu, then wraps. Up with no selection has no
 					// effect.
-					if (inputY1 > 0 || Input.GetKeyDown(KeyCode.UpArrow))
+					if (joyY > 0 || Input.GetKeyDown(KeyCode.UpArrow))
 					{
 						if (resume == true)
 						
@@ -276,7 +276,7 @@ public class lvl39go : MonoBehaviour {
 						}
 					}
 				}
-				if (inputY1 == 0)
+				if (joyY == 0)
 				{
 					CanGo = true;
 				}

@@ -180,18 +180,18 @@ public class lvl3go : MonoBehaviour {
 	}
 	void Update()
 	{
-		float HorizontalSec = Input.GetAxis("LeftJoyX");
-		float VerticalSec = Input.GetAxis("LeftJoyY");
+		float joyX = Input.GetAxis("LeftJoyX");
+		float joyY = Input.GetAxis("LeftJoyY");
 
-		float HorizontalThi = Input.GetAxis("Mouse X");
-		float VerticalThi = Input.GetAxis("Mouse Y");
+		float mouseX = Input.GetAxis("Mouse X");
+		float mouseY = Input.GetAxis("Mouse Y");
 
 		if(lvlend)
 		{
 
 			// Any mouse movement drops the keyboard or gamepad pick so that the mouse buttons take
 			// over.
-			if((HorizontalThi < 0 || VerticalThi < 0) || (HorizontalThi > 0 || VerticalThi > 0))
+			if((mouseX < 0 || mouseY < 0) || (mouseX > 0 || mouseY > 0))
 			{
 				show = false;
 				neutral = true;
@@ -201,7 +201,7 @@ public class lvl3go : MonoBehaviour {
 			}
 			else 
 			{
-				if(HorizontalSec < 0 || VerticalSec < 0 || HorizontalSec > 0 || VerticalSec > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow) )
+				if(joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow) )
 				{
 					show = true;
 				}
@@ -209,7 +209,7 @@ public class lvl3go : MonoBehaviour {
 				if(CanGo == true)
 				{
 					// Down cycles neutral, resume, menu, restart, then back to resume.
-					if(VerticalSec < 0 || Input.GetKeyDown (KeyCode.DownArrow))
+					if(joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow))
 					{
 						if(neutral == true)
 						{
@@ -241,7 +241,7 @@ public class lvl3go : MonoBehaviour {
 				{
 					// Up cycles resume, restart, menu, then resume. From neutral it does nothing,
 					// so the first pick needs a down input.
-					if(VerticalSec > 0 || Input.GetKeyDown (KeyCode.UpArrow))
+					if(joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow))
 					{
 						if(resume == true)
 						{
@@ -263,7 +263,7 @@ public class lvl3go : MonoBehaviour {
 						}
 					}
 				}
-				if(VerticalSec == 0)
+				if(joyY == 0)
 				{
 					CanGo = true;
 				}

@@ -181,17 +181,17 @@ public class lvl40go : MonoBehaviour {
 	}
 	void Update()
 	{
-		float HorizontalSec = Input.GetAxis("LeftJoyX");
-		float VerticalSec = Input.GetAxis("LeftJoyY");
+		float joyX = Input.GetAxis("LeftJoyX");
+		float joyY = Input.GetAxis("LeftJoyY");
 		
-		float HorizontalThi = Input.GetAxis("Mouse X");
-		float VerticalThi = Input.GetAxis("Mouse Y");
+		float mouseX = Input.GetAxis("Mouse X");
+		float mouseY = Input.GetAxis("Mouse Y");
 		
 		if(lvlend)
 		{
 			
 			// Mouse motion resets the pick to neutral so that the buttons are driven by the mouse.
-			if((HorizontalThi < 0 || VerticalThi < 0) || (HorizontalThi > 0 || VerticalThi > 0))
+			if((mouseX < 0 || mouseY < 0) || (mouseX > 0 || mouseY > 0))
 			{
 				show = false;
 				neutral = true;
@@ -201,7 +201,7 @@ public class lvl40go : MonoBehaviour {
 			}
 			else 
 			{
-				if(HorizontalSec < 0 || VerticalSec < 0 || HorizontalSec > 0 || VerticalSec > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow) )
+				if(joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow) )
 				{
 					show = true;
 				}
@@ -209,7 +209,7 @@ public class lvl40go : MonoBehaviour {
 				if(CanGo == true)
 				{
 					// Down steps neutral, resume, menu, restart, then wraps to resume.
-					if(VerticalSec < 0 || Input.GetKeyDown (KeyCode.DownArrow))
+					if(joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow))
 					{
 						if(neutral == true)
 						{
@@ -241,7 +241,7 @@ public class lvl40go : MonoBehaviour {
 				{
 					// Up steps resume, restart, menu, then resume. There is no branch from
 					// neutral, so a down input must come first.
-					if(VerticalSec > 0 || Input.GetKeyDown (KeyCode.UpArrow))
+					if(joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow))
 					{
 						if(resume == true)
 						{
@@ -263,7 +263,7 @@ public class lvl40go : MonoBehaviour {
 						}
 					}
 				}
-				if(VerticalSec == 0)
+				if(joyY == 0)
 				{
 					CanGo = true;
 				}

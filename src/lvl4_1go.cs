@@ -208,16 +208,16 @@ public class lvl4_1go : MonoBehaviour
     {
 
 
-        float SmoothMoveDir = Input.GetAxis("LeftJoyX");
-        float MoveDir = Input.GetAxis("LeftJoyY");
-        float dir = Input.GetAxis("Mouse X");
-        float dir1 = Input.GetAxis("Mouse Y");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
+        float mouseX = Input.GetAxis("Mouse X");
+        float mouseY = Input.GetAxis("Mouse Y");
 
         if (lvlend == true)
         {
             // Any mouse motion drops the selection back to neutral, so the mouse buttons take over
             // and confirming does nothing.
-            if ((dir < 0f || dir1 < 0f) || (dir > 0f || dir1 > 0f))
+            if ((mouseX < 0f || mouseY < 0f) || (mouseX > 0f || mouseY > 0f))
             {
                 show = false;
                 neutral = true;
@@ -228,7 +228,7 @@ public class lvl4_1go : MonoBehaviour
             else
             {
                 // The horizontal stick only reveals the highlight and never moves the selection.
-                if ((SmoothMoveDir < 0f || MoveDir < 0f) || SmoothMoveDir > 0f || MoveDir > 0f || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                if ((joyX < 0f || joyY < 0f) || joyX > 0f || joyY > 0f || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     show = true;
                 }
@@ -239,7 +239,7 @@ public class lvl4_1go : MonoBehaviour
             // resume. CanGo limits the stick to one step per deflection.
             if (CanGo == true)
                 {
-                    if ((MoveDir < 0f) || (Input.GetKeyDown(KeyCode.DownArrow)))
+                    if ((joyY < 0f) || (Input.GetKeyDown(KeyCode.DownArrow)))
                     {
                         if (neutral == true)
                         {
@@ -272,7 +272,7 @@ public class lvl4_1go : MonoBehaviour
             // the other way: resume, restart, menu.
             if (CanGo == true)
             {
-                if ((MoveDir > 0f) || (Input.GetKeyDown(KeyCode.UpArrow)))
+                if ((joyY > 0f) || (Input.GetKeyDown(KeyCode.UpArrow)))
                 {
                     if (resume == true)
                     {
@@ -296,7 +296,7 @@ public class lvl4_1go : MonoBehaviour
 
             }
             // The stick must return exactly to zero before it can step again.
-            if (MoveDir == 0f)
+            if (joyY == 0f)
                 {
                     CanGo = true;
                 }

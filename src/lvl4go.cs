@@ -205,16 +205,16 @@ public class lvl4go : MonoBehaviour {
     {
 
 
-        float SmoothMoveDir = Input.GetAxis("LeftJoyX");
-        float MoveDir = Input.GetAxis("LeftJoyY");
-        float dir = Input.GetAxis("Mouse X");
-        float dir1 = Input.GetAxis("Mouse Y");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
+        float mouseX = Input.GetAxis("Mouse X");
+        float mouseY = Input.GetAxis("Mouse Y");
 
         if (lvlend == true)
         {
             // Moving the mouse clears the selection to neutral, so clicks take over and Return or
             // select has no target.
-            if ((dir < 0f || dir1 < 0f) || (dir > 0f || dir1 > 0f))
+            if ((mouseX < 0f || mouseY < 0f) || (mouseX > 0f || mouseY > 0f))
             {
                 show = false;
                 neutral = true;
@@ -226,7 +226,7 @@ public class lvl4go : MonoBehaviour {
             {
                 // Horizontal stick input only makes the highlight visible. It never changes the
                 // option.
-                if ((SmoothMoveDir < 0f || MoveDir < 0f) || SmoothMoveDir > 0f || MoveDir > 0f || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+                if ((joyX < 0f || joyY < 0f) || joyX > 0f || joyY > 0f || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow))
                 {
                     show = true;
                 }
@@ -237,7 +237,7 @@ public class lvl4go : MonoBehaviour {
                 // and back. Clearing CanGo allows one step per stick push.
                 if (CanGo == true)
                 {
-                    if ((MoveDir < 0f) || (Input.GetKeyDown(KeyCode.DownArrow)))
+                    if ((joyY < 0f) || (Input.GetKeyDown(KeyCode.DownArrow)))
                     {
                         if (neutral == true)
                         {
@@ -270,7 +270,7 @@ public class lvl4go : MonoBehaviour {
                 // resume, restart, menu.
                 if (CanGo == true)
                 {
-                    if ((MoveDir > 0f) || (Input.GetKeyDown(KeyCode.UpArrow)))
+                    if ((joyY > 0f) || (Input.GetKeyDown(KeyCode.UpArrow)))
                     {
                         if (resume == true)
                         {
@@ -294,7 +294,7 @@ public class lvl4go : MonoBehaviour {
 
                 }
                 // The stick must return to exactly zero before the next step.
-                if (MoveDir == 0f)
+                if (joyY == 0f)
                 {
                     CanGo = true;
                 }

@@ -212,17 +212,17 @@ public class lvl5go : MonoBehaviour {
 
 	void Update(){
 
-		float XJOY = Input.GetAxis ("LeftJoyX");
-		float YJOY = Input.GetAxis ("LeftJoyY");
+		float joyX = Input.GetAxis ("LeftJoyX");
+		float joyY = Input.GetAxis ("LeftJoyY");
 
-		float MOUSEX = Input.GetAxis("Mouse X");
-		float MOUSEY = Input.GetAxis("Mouse Y");
+		float mouseX = Input.GetAxis("Mouse X");
+		float mouseY = Input.GetAxis("Mouse Y");
 
 		if (lvlend) {
 
 			// Moving the mouse drops back to neutral, so the next Down press starts again at the
 			// first option.
-			if (MOUSEX < 0f || MOUSEY < 0f || MOUSEX > 0f || MOUSEY > 0f) {
+			if (mouseX < 0f || mouseY < 0f || mouseX > 0f || mouseY > 0f) {
 
 				show = false;
 				neutral = true;
@@ -233,7 +233,7 @@ public class lvl5go : MonoBehaviour {
 
 
 
-				if (XJOY < 0f || YJOY < 0f || XJOY > 0f || YJOY > 0f || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow)) {
+				if (joyX < 0f || joyY < 0f || joyX > 0f || joyY > 0f || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow)) {
 
 					show = true;
 
@@ -245,7 +245,7 @@ public class lvl5go : MonoBehaviour {
 				// stick push, so a held stick doesn't scroll every frame.
 				if (CanGo == true) {
 
-					if (YJOY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
+					if (joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
 
 
 						if (neutral == true) {
@@ -284,7 +284,7 @@ public class lvl5go : MonoBehaviour {
 				// frame. From neutral, Up does nothing.
 				if (CanGo == true) {
 
-					if (YJOY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
+					if (joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
 
 
 						if (resume == true) {
@@ -316,7 +316,7 @@ public class lvl5go : MonoBehaviour {
 				}
 
 				// The stick re-arms only when its axis reads exactly zero.
-				if (YJOY == 0) {
+				if (joyY == 0) {
 
 					CanGo = true;
 				}

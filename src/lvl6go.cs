@@ -202,16 +202,16 @@ public class lvl6go : MonoBehaviour {
 
 	void Update(){
 
-		float XJOY = Input.GetAxis ("LeftJoyX");
-		float YJOY = Input.GetAxis ("LeftJoyY");
+		float joyX = Input.GetAxis ("LeftJoyX");
+		float joyY = Input.GetAxis ("LeftJoyY");
 
-		float MOUSEX = Input.GetAxis("Mouse X");
-		float MOUSEY = Input.GetAxis("Mouse Y");
+		float mouseX = Input.GetAxis("Mouse X");
+		float mouseY = Input.GetAxis("Mouse Y");
 
 		if (lvlend) {
 
 			// Mouse movement resets to neutral, so Down next selects the first option again.
-			if (MOUSEX < 0f || MOUSEY < 0f || MOUSEX > 0f || MOUSEY > 0f) {
+			if (mouseX < 0f || mouseY < 0f || mouseX > 0f || mouseY > 0f) {
 
 				show = false;
 				neutral = true;
@@ -222,7 +222,7 @@ public class lvl6go : MonoBehaviour {
 
 
 
-				if (XJOY < 0f || YJOY < 0f || XJOY > 0f || YJOY > 0f || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow)) {
+				if (joyX < 0f || joyY < 0f || joyX > 0f || joyY > 0f || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow)) {
 
 					show = true;
 
@@ -234,7 +234,7 @@ public class lvl6go : MonoBehaviour {
 				// way and is ignored from neutral. Each push moves one step until CanGo re-arms.
 				if (CanGo == true) {
 
-					if (YJOY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
+					if (joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
 
 
 						if (neutral == true) {
@@ -271,7 +271,7 @@ public class lvl6go : MonoBehaviour {
 
 				if (CanGo == true) {
 
-					if (YJOY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
+					if (joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
 
 
 						if (resume == true) {
@@ -303,7 +303,7 @@ public class lvl6go : MonoBehaviour {
 				}
 
 				// CanGo re-arms only when the stick axis is exactly zero.
-				if (YJOY == 0) {
+				if (joyY == 0) {
 
 					CanGo = true;
 				}

@@ -169,16 +169,16 @@ public class lvl9go : MonoBehaviour
 
 	void Update ()
 	{
-		float MoveH = Input.GetAxis ("LeftJoyX");
-		float MoveV = Input.GetAxis ("LeftJoyY");	
-		float hMove = Input.GetAxis ("Mouse X");
-		float vMove = Input.GetAxis ("Mouse Y");
+		float joyX = Input.GetAxis ("LeftJoyX");
+		float joyY = Input.GetAxis ("LeftJoyY");	
+		float mouseX = Input.GetAxis ("Mouse X");
+		float mouseY = Input.GetAxis ("Mouse Y");
 
 		if (lvlend) 
 		{
 			// Any mouse motion clears the stick selection back to neutral, so mouse and stick
 			// never both hold a choice.
-			if (hMove < 0 || vMove < 0 || hMove > 0 || vMove > 0) 
+			if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0) 
 			{
 				show = false;
 				neutral = true;
@@ -188,7 +188,7 @@ public class lvl9go : MonoBehaviour
 			}
 			else 
 			{
-				if (MoveH < 0 || MoveV < 0 || MoveH > 0 || MoveV > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) 
+				if (joyX < 0 || joyY < 0 || joyX > 0 || joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) 
 				{
 					show = true;
 				}
@@ -197,7 +197,7 @@ public class lvl9go : MonoBehaviour
 				// also keeps the up branch from running in the same frame.
 				if (CanGo == true) 
 				{
-					if (MoveV < 0 || Input.GetKeyDown (KeyCode.DownArrow)) 
+					if (joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) 
 					{
 						if (neutral == true) 
 						{
@@ -233,7 +233,7 @@ public class lvl9go : MonoBehaviour
 				// Up cycles resume → restart → menu → resume. From neutral, up does nothing.
 				if (CanGo == true) 
 				{
-					if (MoveV > 0 || Input.GetKeyDown (KeyCode.UpArrow)) 
+					if (joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) 
 					{
 						if (resume == true) 
 						{
@@ -259,8 +259,8 @@ public class lvl9go : MonoBehaviour
 				}
 
 				// The stick rearms only when exactly centred, giving one step per push. Arrow keys
-				// leave MoveV at 0 and rearm at once.
-				if (MoveV == 0f) 
+				// leave joyY at 0 and rearm at once.
+				if (joyY == 0f) 
 				{
 					CanGo = true;
 				}

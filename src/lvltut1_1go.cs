@@ -193,17 +193,17 @@ public class lvltut1_1go : MonoBehaviour {
     }
     void Update()
     {
-        float xL = Input.GetAxis("LeftJoyX");
-        float yL = Input.GetAxis("LeftJoyY");
-        float mX = Input.GetAxis("Mouse X");
-        float mY = Input.GetAxis("Mouse Y");
+        float joyX = Input.GetAxis("LeftJoyX");
+        float joyY = Input.GetAxis("LeftJoyY");
+        float mouseX = Input.GetAxis("Mouse X");
+        float mouseY = Input.GetAxis("Mouse Y");
 
         // enable or disable buttons
         if (lvlend)
         {
             // Any mouse movement clears the stick/arrow selection back to neutral, which hides the
             // highlight and makes Enter do nothing.
-            if (mX < 0 || mY < 0 || mX > 0 || mY > 0)
+            if (mouseX < 0 || mouseY < 0 || mouseX > 0 || mouseY > 0)
             {
                 show = false;
                 neutral = true;
@@ -213,7 +213,7 @@ public class lvltut1_1go : MonoBehaviour {
             }
             else
             {
-				if (xL > 0 || yL > 0 || xL < 0 || yL < 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) {
+				if (joyX > 0 || joyY > 0 || joyX < 0 || joyY < 0 || Input.GetKeyDown (KeyCode.UpArrow) || Input.GetKeyDown (KeyCode.DownArrow)) {
 					//begin selections
 					show = true;
 				}
@@ -221,7 +221,7 @@ public class lvltut1_1go : MonoBehaviour {
 				if (CanGo) {
 					// Down cycles neutral, resume, menu, restart, then back to resume. CanGo stops
 					// a held stick from moving more than one step.
-					if (yL < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
+					if (joyY < 0 || Input.GetKeyDown (KeyCode.DownArrow)) {
 						if (neutral) {
 							resume = true;
 							neutral = false;
@@ -245,7 +245,7 @@ public class lvltut1_1go : MonoBehaviour {
 				if (CanGo) {
 					// Up cycles resume, restart, menu, then back to resume. From neutral, Up only
 					// turns the highlight on.
-					if (yL > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
+					if (joyY > 0 || Input.GetKeyDown (KeyCode.UpArrow)) {
 						if (resume) {
 							restart = true;
 							resume = false;
@@ -262,7 +262,7 @@ public class lvltut1_1go : MonoBehaviour {
 					}
 				}
 				// CanGo re-arms only when the vertical axis reads exactly zero.
-				if (yL == 0) {
+				if (joyY == 0) {
 					CanGo = true;
 				}
             }
