@@ -25,8 +25,8 @@ public class MG1 : MonoBehaviour {
             }
         }
     }
-    void OnTriggerEnter (Collider col1){
-        if (col1.gameObject.name == "Player1") {
+    void OnTriggerEnter (Collider col){
+        if (col.gameObject.name == "Player1") {
             if(ready){
                 Destroy(wall);
 				gone.Play();
@@ -35,8 +35,8 @@ public class MG1 : MonoBehaviour {
             }
         }
     }
-    void OnTriggerExit (Collider col2){
-        if (col2.gameObject.name == "Player1") {
+    void OnTriggerExit (Collider col){
+        if (col.gameObject.name == "Player1") {
             if(ready){
                 Destroy(wall);
 				gone.Play();
